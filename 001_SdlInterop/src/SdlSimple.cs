@@ -485,7 +485,7 @@ public static partial class SdlSimple {
             match_arg3 = _builder1.Zero();
             break;
           case 24:
-            System.Runtime.InteropServices.Marshal.Copy(this.empty16, 0, this.buffer, SdlSimple.sdlWidth * SdlSimple.sdlHeight);
+            System.Runtime.InteropServices.Marshal.Copy(this.empty32, 0, this.buffer, SdlSimple.sdlWidth * SdlSimple.sdlHeight * 3 / 4);
             match_arg3 = _builder1.Zero();
             break;
           case 32:
