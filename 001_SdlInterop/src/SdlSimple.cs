@@ -93,7 +93,7 @@ public static partial class SdlSimple {
       int match_arg1 = angle;
       int vangle = match_arg1;
       int match_arg2 = vangle;
-      res1 = ((match_arg2 >= 0) ? (match_arg2) : (-match_arg2)) % 360;
+      res1 = ((match_arg2 >= 0) ? (match_arg2) : (360 + match_arg2 % 360)) % 360;
       bool match_arg3 = hasarr[res1];
       if (match_arg3 == (true)) {
       } else {

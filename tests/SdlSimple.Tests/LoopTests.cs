@@ -230,19 +230,20 @@ public class LoopTests {
       IntPtr[] images = turning.Item1;
       bool[] made = turning.Item2;
       Loop.InFrame(() => {
-        // |-90| turns the image a quarter, anticlockwise: its red top half goes left.
+        // -90 turns the image as 270 does, a quarter clockwise: its red top half goes right.
         SdlSimple.display360(images, made, -90, 100, 50);
-        Assert.Equal(new[] { 0xFF0000, 0x0000FF }, new[] { Loop.Pixel32(104, 66), Loop.Pixel32(126, 66) });
+        Assert.Equal(new[] { 0x0000FF, 0xFF0000 }, new[] { Loop.Pixel32(104, 66), Loop.Pixel32(126, 66) });
       });
-      IntPtr quarter = images[90];
-      Assert.Equal(new[] { 0, 90 }, Enumerable.Range(0, 360).Where(angle => made[angle]));
+      IntPtr quarter = images[270];
+      Assert.Equal(new[] { 0, 270 }, Enumerable.Range(0, 360).Where(angle => made[angle]));
       Loop.InFrame(() => {
         SdlSimple.display360(images, made, 450, 200, 50);
         SdlSimple.display360(images, made, 360, 250, 50);
-        Assert.Equal(new[] { 0xFF0000, 0x0000FF, 0xFF0000, 0x0000FF }, new[] { Loop.Pixel32(204, 66), Loop.Pixel32(226, 66), Loop.Pixel32(260, 54), Loop.Pixel32(260, 76) });
+        SdlSimple.display360(images, made, -450, 100, 50);
+        Assert.Equal(new[] { 0xFF0000, 0x0000FF, 0xFF0000, 0x0000FF, 0x0000FF, 0xFF0000 }, new[] { Loop.Pixel32(204, 66), Loop.Pixel32(226, 66), Loop.Pixel32(260, 54), Loop.Pixel32(260, 76), Loop.Pixel32(104, 66), Loop.Pixel32(126, 66) });
       });
-      Assert.Equal(quarter, images[90]);
-      Assert.Equal(new[] { 0, 90 }, Enumerable.Range(0, 360).Where(angle => made[angle]));
+      Assert.Equal(quarter, images[270]);
+      Assert.Equal(new[] { 0, 90, 270 }, Enumerable.Range(0, 360).Where(angle => made[angle]));
     }
 
     [Fact]
