@@ -24,23 +24,21 @@ namespace App.SdlInterop
             // does nothing.
             SdlSimple.fireFunc=new SdlSimple.NoOpEventHandler();
             SdlSimple.drawFireFunc=new SdlSimple.NoOpDrawHandler();
-            System.IntPtr b=default(System.IntPtr);
-            SdlSimple.screenPtr=b;
-            System.IntPtr c=default(System.IntPtr);
-            SdlSimple.bufferPtr=c;
+            SdlSimple.screenPtr=System.IntPtr.Zero;
+            SdlSimple.bufferPtr=System.IntPtr.Zero;
             // EventModule.create returns a pair of a fire function and a subscribable event;
             // SdlEventSource keeps both.
             SdlEventSource=Microsoft.FSharp.Control.EventModule.create<SdlSimple.sdlevent>();
-            // Reads SdlSimple.EventChannel rather than the SdlEventSource pair created just above.
+            // SdlSimple.EventChannel returns that pair: its event is events' until SdlSimpleSetup makes another.
             SdlSimple.eventsSource=SdlSimple.EventChannel.Item2;
             FrameTimer=new System.Diagnostics.Stopwatch();
             SdlSimple.millisecondsValue=0L;
             SdlSimple.frameCount=0;
             SdlSimple.fpsValue=0;
             DrawContext=new SdlSimple.DrawMonad("draw");
-            Microsoft.FSharp.Control.AsyncBuilder e=Microsoft.FSharp.Core.Pervasives.@async;
+            Microsoft.FSharp.Control.AsyncBuilder builder=Microsoft.FSharp.Core.Pervasives.@async;
             // Delay only wraps the startup routine; nothing in it runs until the async is started.
-            StartupAsync=e.Delay<Microsoft.FSharp.Core.Unit>(new SdlSimple.SdlStartup(e));
+            StartupAsync=builder.Delay<Microsoft.FSharp.Core.Unit>(new SdlSimple.SdlStartup(builder));
         }
     }
 }
