@@ -89,20 +89,14 @@ public static partial class SdlSimple {
     }
     
     public static void display360(IntPtr[] arr, bool[] hasarr, int angle, int x, int y) {
-      int res1;
-      int match_arg1 = angle;
-      int vangle = match_arg1;
-      int match_arg2 = vangle;
-      res1 = ((match_arg2 >= 0) ? (match_arg2) : (360 + match_arg2 % 360)) % 360;
-      bool match_arg3 = hasarr[res1];
-      if (match_arg3 == (true)) {
-      } else {
-        IntPtr res2 = System.Runtime.InteropServices.Marshal.AllocHGlobal(16);
-        SdlSimple.pcxRestore32(arr[0], res1, res2);
-        arr[res1] = res2;
-        hasarr[res1] = true;
+      int degrees = ((angle >= 0) ? angle : (360 + angle % 360)) % 360;
+      if (!hasarr[degrees]) {
+        IntPtr turned = System.Runtime.InteropServices.Marshal.AllocHGlobal(16);
+        SdlSimple.pcxRestore32(arr[0], degrees, turned);
+        arr[degrees] = turned;
+        hasarr[degrees] = true;
       }
-      SdlSimple.pcxDisplay32(x, y, arr[res1], 0);
+      SdlSimple.pcxDisplay32(x, y, arr[degrees], 0);
     }
     
     internal static void unload360Pcx() {
@@ -160,15 +154,14 @@ public static partial class SdlSimple {
     }
     
     public static void write(int c, object data, int x, int y) {
-      object match_arg1 = data;
-      string match_arg2 = match_arg1 as string;
-      if (match_arg2 != null) {
-        SdlSimple.writeString(x, y, (string)(data), c);
+      string text = data as string;
+      if (text != null) {
+        SdlSimple.writeString(x, y, text, c);
       } else {
-        if (match_arg1 is int) {
+        if (data is int) {
           SdlSimple.writeInt(x, y, (int)(data), c);
         } else {
-          if (!(match_arg1 is double)) {
+          if (!(data is double)) {
             Microsoft.FSharp.Core.Operators.failwith<Unit>("data type not supported.");
           } else {
             SdlSimple.writeDouble(x, y, (double)(data), c);
@@ -178,10 +171,7 @@ public static partial class SdlSimple {
     }
     
     public static void writey<T>(T data, int x, int y) {
-      int res1 = 255;
-      int res2 = 255;
-      int res3 = 255;
-      SdlSimple.write(SdlSimple.colourC((byte)(res1), (byte)(res2), (byte)(res3)), (object)(data), x, y);
+      SdlSimple.write(SdlSimple.colourC(255, 255, 255), data, x, y);
     }
 
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -224,10 +214,9 @@ public static partial class SdlSimple {
     }
     
     public static void cls(object str) {
-      object match_arg1 = str;
-      string match_arg2 = match_arg1 as string;
-      if (match_arg2 != null) {
-        SdlSimple.drawfire.Invoke(new SdlSimple.sdldraw._UnDraw((string)(str)));
+      string name = str as string;
+      if (name != null) {
+        SdlSimple.drawfire.Invoke(new SdlSimple.sdldraw._UnDraw(name));
       } else {
         SdlSimple.drawfire.Invoke(new SdlSimple.sdldraw._UnDraw("draw"));
       }
@@ -237,33 +226,24 @@ public static partial class SdlSimple {
     internal static Async<Unit> sdlloop { get { return App.SdlInterop.SdlSetup.StartupAsync; } }
     
     public static void SdlSimpleSetup(int width, int height, int depth, bool fs) {
-      int res1;
-      int res2;
+      int chosenDepth;
       SdlSimple.sdlWidth = width;
       SdlSimple.sdlHeight = height;
       try {
-        int match_arg2 = depth;
-        Microsoft.FSharp.Collections.List<int> res3 = new Microsoft.FSharp.Collections.List<int>._Cons(8, new Microsoft.FSharp.Collections.List<int>._Cons(16, new Microsoft.FSharp.Collections.List<int>._Cons(24, new Microsoft.FSharp.Collections.List<int>._Cons(32, Microsoft.FSharp.Collections.List<int>.uniq_Empty))));
-        res2 = match_arg2;
-        res1 = Microsoft.FSharp.Collections.ListModule.find<int>(new SdlSimple.DepthMatcher(res2), res3);
+        Microsoft.FSharp.Collections.List<int> depths = new Microsoft.FSharp.Collections.List<int>._Cons(8, new Microsoft.FSharp.Collections.List<int>._Cons(16, new Microsoft.FSharp.Collections.List<int>._Cons(24, new Microsoft.FSharp.Collections.List<int>._Cons(32, Microsoft.FSharp.Collections.List<int>.uniq_Empty))));
+        chosenDepth = Microsoft.FSharp.Collections.ListModule.find<int>(new SdlSimple.DepthMatcher(depth), depths);
       } catch (System.Exception) {
-        res1 = 32;
+        chosenDepth = 32;
       }
-      SdlSimple.sdlDepth = res1;
+      SdlSimple.sdlDepth = chosenDepth;
       SdlSimple.sdlFullScreen = fs;
-      Microsoft.FSharp.Core.Tuple<FastFunc<SdlSimple.sdlevent,Unit>,IEvent<Handler<SdlSimple.sdlevent>,SdlSimple.sdlevent>> res5 = Microsoft.FSharp.Control.EventModule.create<SdlSimple.sdlevent>();
-      FastFunc<SdlSimple.sdlevent,Unit> res6 = res5.Item1;
-      IEvent<Handler<SdlSimple.sdlevent>,SdlSimple.sdlevent> res7 = res5.Item2;
-      SdlSimple.sdlFire = res6;
-      SdlSimple.events = res7;
-      Microsoft.FSharp.Core.Tuple<FastFunc<SdlSimple.sdldraw,Unit>,IEvent<Handler<SdlSimple.sdldraw>,SdlSimple.sdldraw>> res8 = Microsoft.FSharp.Control.EventModule.create<SdlSimple.sdldraw>();
-      IEvent<Handler<SdlSimple.sdldraw>,SdlSimple.sdldraw> res9 = res8.Item2;
-      FastFunc<SdlSimple.sdldraw,Unit> res10 = res8.Item1;
-      SdlSimple.drawfire = res10;
-      Microsoft.FSharp.Control.EventModule.listen<SdlSimple.sdldraw, Handler<SdlSimple.sdldraw>>(new SdlSimple.DrawEventHandler(), res9);
-      FastFunc<SdlSimple.sdldraw,Unit> res11 = SdlSimple.drawfire;
-      SdlSimple.sdldraw res12 = new SdlSimple.sdldraw._Draw("fps", new SdlSimple.ShowFpsAction());
-      res11.Invoke(res12);
+      Microsoft.FSharp.Core.Tuple<FastFunc<SdlSimple.sdlevent,Unit>,IEvent<Handler<SdlSimple.sdlevent>,SdlSimple.sdlevent>> inputEvent = Microsoft.FSharp.Control.EventModule.create<SdlSimple.sdlevent>();
+      SdlSimple.sdlFire = inputEvent.Item1;
+      SdlSimple.events = inputEvent.Item2;
+      Microsoft.FSharp.Core.Tuple<FastFunc<SdlSimple.sdldraw,Unit>,IEvent<Handler<SdlSimple.sdldraw>,SdlSimple.sdldraw>> drawEvent = Microsoft.FSharp.Control.EventModule.create<SdlSimple.sdldraw>();
+      SdlSimple.drawfire = drawEvent.Item1;
+      Microsoft.FSharp.Control.EventModule.listen<SdlSimple.sdldraw, Handler<SdlSimple.sdldraw>>(new SdlSimple.DrawEventHandler(), drawEvent.Item2);
+      SdlSimple.drawfire.Invoke(new SdlSimple.sdldraw._Draw("fps", new SdlSimple.ShowFpsAction()));
       Microsoft.FSharp.Control.Async.Spawn(SdlSimple.sdlloop);
       System.Threading.Thread.Sleep(500);
     }
