@@ -263,15 +263,14 @@ public static partial class SdlSimple {
       public DrawEventHandler() {
       }
       public override Unit Invoke(SdlSimple.sdldraw e) {
-        SdlSimple.sdldraw match_arg1 = e;
         string name;
-        if (match_arg1 is SdlSimple.sdldraw._UnDraw) {
-          name = ((SdlSimple.sdldraw._UnDraw)(match_arg1))._UnDraw1;
-        } else if (match_arg1 is SdlSimple.sdldraw._Erase) {
-          name = ((SdlSimple.sdldraw._Erase)(match_arg1))._Erase1;
+        if (e is SdlSimple.sdldraw._UnDraw) {
+          name = ((SdlSimple.sdldraw._UnDraw)(e))._UnDraw1;
+        } else if (e is SdlSimple.sdldraw._Erase) {
+          name = ((SdlSimple.sdldraw._Erase)(e))._Erase1;
         } else {
-          string drawName = ((SdlSimple.sdldraw._Draw)(match_arg1))._Draw1;
-          FastFunc<Unit,Unit> drawAction = ((SdlSimple.sdldraw._Draw)(match_arg1))._Draw2;
+          string drawName = ((SdlSimple.sdldraw._Draw)(e))._Draw1;
+          FastFunc<Unit,Unit> drawAction = ((SdlSimple.sdldraw._Draw)(e))._Draw2;
           SdlSimple.drawevents = Operators.op_Append<Microsoft.FSharp.Core.Tuple<string,FastFunc<Unit,Unit>>>(SdlSimple.drawevents, new Microsoft.FSharp.Collections.List<Microsoft.FSharp.Core.Tuple<string,FastFunc<Unit,Unit>>>._Cons(new Microsoft.FSharp.Core.Tuple<string,FastFunc<Unit,Unit>>(drawName, drawAction), Microsoft.FSharp.Collections.List<Microsoft.FSharp.Core.Tuple<string,FastFunc<Unit,Unit>>>.uniq_Empty));
           return null;
         }
@@ -282,26 +281,23 @@ public static partial class SdlSimple {
 
     [System.Serializable]
     internal class DrawEventNameFilter : FastFunc<Microsoft.FSharp.Core.Tuple<string,FastFunc<Unit,Unit>>, bool> {
-      public string x;
-      public DrawEventNameFilter(string x) {
-        this.x = x;
+      public string name;
+      public DrawEventNameFilter(string name) {
+        this.name = name;
       }
       public override bool Invoke(Microsoft.FSharp.Core.Tuple<string,FastFunc<Unit,Unit>> entry) {
-        string name = entry.Item1;
-        FastFunc<Unit,Unit> action = entry.Item2;
-        return !string.Equals(name, this.x);
+        return !string.Equals(entry.Item1, this.name);
       }
     }
 
     [System.Serializable]
     internal class DepthMatcher : FastFunc<int, bool> {
-      public int x;
-      public DepthMatcher(int x) {
-        this.x = x;
+      public int depth;
+      public DepthMatcher(int depth) {
+        this.depth = depth;
       }
       public override bool Invoke(int y) {
-        int match_arg1 = this.x;
-        return (match_arg1 == y);
+        return (this.depth == y);
       }
     }
 
@@ -312,28 +308,26 @@ public static partial class SdlSimple {
         this._builder1 = _builder1;
       }
       public override Async<Unit> Invoke(Unit unit) {
-        IntPtr match_arg1;
+        IntPtr screen;
         Tao.Sdl.Sdl.SDL_Init(544);
         if (SdlSimple.sdlFullScreen == true) {
-          match_arg1 = Tao.Sdl.Sdl.SDL_SetVideoMode(SdlSimple.sdlWidth, SdlSimple.sdlHeight, SdlSimple.sdlDepth, -536870912);
+          screen = Tao.Sdl.Sdl.SDL_SetVideoMode(SdlSimple.sdlWidth, SdlSimple.sdlHeight, SdlSimple.sdlDepth, -536870912);
         } else {
-          match_arg1 = Tao.Sdl.Sdl.SDL_SetVideoMode(SdlSimple.sdlWidth, SdlSimple.sdlHeight, SdlSimple.sdlDepth, 1610612736);
+          screen = Tao.Sdl.Sdl.SDL_SetVideoMode(SdlSimple.sdlWidth, SdlSimple.sdlHeight, SdlSimple.sdlDepth, 1610612736);
         }
-        IntPtr res1 = match_arg1;
-        Tao.Sdl.Sdl.SDL_Surface res2 = (Tao.Sdl.Sdl.SDL_Surface)(System.Runtime.InteropServices.Marshal.PtrToStructure(res1, typeof(Tao.Sdl.Sdl.SDL_Surface)));
-        IntPtr res3 = res2.pixels;
-        SdlSimple.sdlBuffer = res3;
-        SdlSimple.sdlScreen = res1;
-        SdlSimple.setScreen(res3, SdlSimple.sdlWidth, SdlSimple.sdlHeight, SdlSimple.sdlDepth);
+        Tao.Sdl.Sdl.SDL_Surface surface = (Tao.Sdl.Sdl.SDL_Surface)(System.Runtime.InteropServices.Marshal.PtrToStructure(screen, typeof(Tao.Sdl.Sdl.SDL_Surface)));
+        IntPtr pixels = surface.pixels;
+        SdlSimple.sdlBuffer = pixels;
+        SdlSimple.sdlScreen = screen;
+        SdlSimple.setScreen(pixels, SdlSimple.sdlWidth, SdlSimple.sdlHeight, SdlSimple.sdlDepth);
         SdlSimple.loadFonts();
-        AsyncBuilder res4 = _builder1;
-        Async<Unit> match_arg10;
+        Async<Unit> paletteStep;
         if (SdlSimple.sdlDepth == 8) {
-          match_arg10 = _builder1.TryWith<Unit>(_builder1.Delay<Unit>(new SdlSimple.LoadPaletteStep(_builder1)), new SdlSimple.IgnoreErrorHandler(_builder1));
+          paletteStep = _builder1.TryWith<Unit>(_builder1.Delay<Unit>(new SdlSimple.LoadPaletteStep(_builder1)), new SdlSimple.IgnoreErrorHandler(_builder1));
         } else {
-          match_arg10 = _builder1.Zero();
+          paletteStep = _builder1.Zero();
         }
-        return res4.Combine<Unit>(match_arg10, _builder1.Delay<Unit>(new SdlSimple.JoystickSetup(_builder1, res3)));
+        return _builder1.Combine<Unit>(paletteStep, _builder1.Delay<Unit>(new SdlSimple.JoystickSetup(_builder1, pixels)));
       }
     }
 
@@ -360,13 +354,13 @@ public static partial class SdlSimple {
         this.buffer = buffer;
       }
       public override Async<Unit> Invoke(Unit unit) {
-        byte[] res1 = Microsoft.FSharp.Collections.ArrayModule.create<byte>(SdlSimple.sdlWidth * SdlSimple.sdlHeight, (byte)(0));
-        short[] res2 = Microsoft.FSharp.Collections.ArrayModule.create<short>(SdlSimple.sdlWidth * SdlSimple.sdlHeight, (short)(0));
-        int[] res3 = Microsoft.FSharp.Collections.ArrayModule.create<int>(SdlSimple.sdlWidth * SdlSimple.sdlHeight, 0);
-        Ref<Tao.Sdl.Sdl.SDL_Event> res4 = Microsoft.FSharp.Core.Operators.@ref<Tao.Sdl.Sdl.SDL_Event>(new Tao.Sdl.Sdl.SDL_Event());
-        Ref<int> res5 = Microsoft.FSharp.Core.Operators.@ref<int>(1);
+        byte[] empty8 = Microsoft.FSharp.Collections.ArrayModule.create<byte>(SdlSimple.sdlWidth * SdlSimple.sdlHeight, 0);
+        short[] empty16 = Microsoft.FSharp.Collections.ArrayModule.create<short>(SdlSimple.sdlWidth * SdlSimple.sdlHeight, 0);
+        int[] empty32 = Microsoft.FSharp.Collections.ArrayModule.create<int>(SdlSimple.sdlWidth * SdlSimple.sdlHeight, 0);
+        Ref<Tao.Sdl.Sdl.SDL_Event> @event = Microsoft.FSharp.Core.Operators.@ref<Tao.Sdl.Sdl.SDL_Event>(new Tao.Sdl.Sdl.SDL_Event());
+        Ref<int> running = Microsoft.FSharp.Core.Operators.@ref<int>(1);
         SdlSimple.timer.Start();
-        return _builder1.Combine<Unit>(_builder1.While(new SdlSimple.IsRunningPredicate(res5), _builder1.Delay<Unit>(new SdlSimple.EventPumpStep(_builder1, this.buffer, res1, res2, res3, res4, res5))), _builder1.Delay<Unit>(new SdlSimple.ShutdownStep(_builder1)));
+        return _builder1.Combine<Unit>(_builder1.While(new SdlSimple.IsRunningPredicate(running), _builder1.Delay<Unit>(new SdlSimple.EventPumpStep(_builder1, this.buffer, empty8, empty16, empty32, @event, running))), _builder1.Delay<Unit>(new SdlSimple.ShutdownStep(_builder1)));
       }
     }
 
@@ -425,15 +419,14 @@ public static partial class SdlSimple {
         this.empty32 = empty32;
       }
       public override Async<Unit> Invoke(Unit unit) {
-        AsyncBuilder match_arg1 = _builder1;
-        Async<Unit> match_arg2;
+        Async<Unit> lockStep;
         if (Tao.Sdl.Sdl.SDL_MUSTLOCK(SdlSimple.sdlScreen) == 1) {
           Microsoft.FSharp.Core.Operators.ignore<int>(Tao.Sdl.Sdl.SDL_LockSurface(SdlSimple.sdlScreen));
-          match_arg2 = _builder1.Zero();
+          lockStep = _builder1.Zero();
         } else {
-          match_arg2 = _builder1.Zero();
+          lockStep = _builder1.Zero();
         }
-        return match_arg1.Combine<Unit>(match_arg2, _builder1.Delay<Unit>(new SdlSimple.CopyBufferStep(_builder1, this.buffer, this.empty8, this.empty16, this.empty32)));
+        return _builder1.Combine<Unit>(lockStep, _builder1.Delay<Unit>(new SdlSimple.CopyBufferStep(_builder1, this.buffer, this.empty8, this.empty16, this.empty32)));
       }
     }
 
@@ -499,15 +492,14 @@ public static partial class SdlSimple {
         this._builder1 = _builder1;
       }
       public override Async<Unit> Invoke(Unit unit) {
-        AsyncBuilder match_arg1 = _builder1;
-        Async<Unit> match_arg2;
+        Async<Unit> unlockStep;
         if (Tao.Sdl.Sdl.SDL_MUSTLOCK(SdlSimple.sdlScreen) == 1) {
           Microsoft.FSharp.Core.Operators.ignore<int>(Tao.Sdl.Sdl.SDL_UnlockSurface(SdlSimple.sdlScreen));
-          match_arg2 = _builder1.Zero();
+          unlockStep = _builder1.Zero();
         } else {
-          match_arg2 = _builder1.Zero();
+          unlockStep = _builder1.Zero();
         }
-        return match_arg1.Combine<Unit>(match_arg2, _builder1.Delay<Unit>(new SdlSimple.FlipScreenStep(_builder1)));
+        return _builder1.Combine<Unit>(unlockStep, _builder1.Delay<Unit>(new SdlSimple.FlipScreenStep(_builder1)));
       }
     }
 
@@ -530,9 +522,8 @@ public static partial class SdlSimple {
         this._builder1 = _builder1;
       }
       public override Async<Unit> Invoke(Microsoft.FSharp.Core.Tuple<string,FastFunc<Unit,Unit>> entry) {
-        string name = entry.Item1;
         FastFunc<Unit,Unit> action = entry.Item2;
-        action.Invoke((Unit)null);
+        action.Invoke(null);
         return _builder1.Zero();
       }
     }
@@ -708,8 +699,7 @@ public static partial class SdlSimple {
         this.running = running;
       }
       public override bool Invoke(Unit unit) {
-        int match_arg1 = Microsoft.FSharp.Core.Operators.op_Dereference<int>(this.running);
-        return (match_arg1 == 1) ? true : false;
+        return Microsoft.FSharp.Core.Operators.op_Dereference<int>(this.running) == 1;
       }
     }
 
@@ -720,8 +710,7 @@ public static partial class SdlSimple {
         this._builder1 = _builder1;
       }
       public override Async<Unit> Invoke(int index) {
-        int joystickIndex = index;
-        Tao.Sdl.Sdl.SDL_JoystickOpen(joystickIndex);
+        Tao.Sdl.Sdl.SDL_JoystickOpen(index);
         return _builder1.Zero();
       }
     }
@@ -764,11 +753,8 @@ public static partial class SdlSimple {
       public SdlSimple.EventMonad @this;
       public FastFunc<Unit,Unit> f;
       public override Unit Invoke(SdlSimple.sdlevent e) {
-        SdlSimple.sdlevent match_arg1 = e;
-        SdlSimple.sdlevent match_arg2 = this.@this.eventValue;
-        bool match_arg3 = match_arg1.Equals(match_arg2);
-        if (match_arg3 == (true)) {
-          return this.f.Invoke((Unit)null);
+        if (e.Equals(this.@this.eventValue)) {
+          return this.f.Invoke(null);
         } else {
           return null;
         }
@@ -779,8 +765,7 @@ public static partial class SdlSimple {
     public class EventMonad {
       internal SdlSimple.sdlevent eventValue;
       public EventMonad(SdlSimple.sdlevent evnt) {
-        SdlSimple.EventMonad _this = this;
-        _this.eventValue = evnt;
+        this.eventValue = evnt;
       }
       
       public void Delay(FastFunc<Unit,Unit> f) {
@@ -795,14 +780,11 @@ public static partial class SdlSimple {
     public class DrawMonad {
       internal string drawName;
       public DrawMonad(string name) {
-        SdlSimple.DrawMonad _this = this;
-        _this.drawName = name;
+        this.drawName = name;
       }
       
       public void Delay(FastFunc<Unit,Unit> f) {
-        FastFunc<SdlSimple.sdldraw,Unit> res1 = SdlSimple.drawfire;
-        SdlSimple.sdldraw res2 = new SdlSimple.sdldraw._Draw(this.drawName, f);
-        res1.Invoke(res2);
+        SdlSimple.drawfire.Invoke(new SdlSimple.sdldraw._Draw(this.drawName, f));
       }
       
       public void Zero() {
