@@ -8,14 +8,14 @@ public static partial class SdlSimple {
     }
 
     public static int setPalette(string filename) {
-      Tao.Sdl.Sdl.SDL_Color[] res1 = Microsoft.FSharp.Collections.ArrayModule.init<Tao.Sdl.Sdl.SDL_Color>(256, new SdlSimple.DefaultColorFunc());
-      IntPtr res2 = SdlSimple.getPalette(filename);
+      Tao.Sdl.Sdl.SDL_Color[] colours = Microsoft.FSharp.Collections.ArrayModule.init<Tao.Sdl.Sdl.SDL_Color>(256, new SdlSimple.DefaultColorFunc());
+      IntPtr palette = SdlSimple.getPalette(filename);
       for (int i = 0; i < 256; i++) {
-        res1[i].r = System.Runtime.InteropServices.Marshal.ReadByte(res2, 3 * i);
-        res1[i].g = System.Runtime.InteropServices.Marshal.ReadByte(res2, 3 * i + 1);
-        res1[i].b = System.Runtime.InteropServices.Marshal.ReadByte(res2, 3 * i + 2);
+        colours[i].r = System.Runtime.InteropServices.Marshal.ReadByte(palette, 3 * i);
+        colours[i].g = System.Runtime.InteropServices.Marshal.ReadByte(palette, 3 * i + 1);
+        colours[i].b = System.Runtime.InteropServices.Marshal.ReadByte(palette, 3 * i + 2);
       }
-      return Tao.Sdl.Sdl.SDL_SetColors(SdlSimple.sdlScreen, res1, 0, 256);
+      return Tao.Sdl.Sdl.SDL_SetColors(SdlSimple.sdlScreen, colours, 0, 256);
     }
 
     internal partial class EventMatchHandler {

@@ -63,10 +63,10 @@ public static partial class SdlSimple {
     internal static Microsoft.FSharp.Collections.List<Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>> stored360pcxs { get { return SdlSimple.stored360PcxListValue; } set { SdlSimple.stored360PcxListValue = value; } }
     
     public static IntPtr store(string filename) {
-      IntPtr res1 = Marshal.AllocHGlobal(16);
-      SdlSimple.pcxStore32(filename, res1);
-      SdlSimple.storedpcxs = Operators.op_Append<IntPtr>(SdlSimple.storedpcxs, new Microsoft.FSharp.Collections.List<IntPtr>._Cons(res1, Microsoft.FSharp.Collections.List<IntPtr>.uniq_Empty));
-      return res1;
+      IntPtr pcxspace = Marshal.AllocHGlobal(16);
+      SdlSimple.pcxStore32(filename, pcxspace);
+      SdlSimple.storedpcxs = Operators.op_Append<IntPtr>(SdlSimple.storedpcxs, new Microsoft.FSharp.Collections.List<IntPtr>._Cons(pcxspace, Microsoft.FSharp.Collections.List<IntPtr>.uniq_Empty));
+      return pcxspace;
     }
     
     public static void display(IntPtr pcxspace, int x, int y) {
@@ -78,14 +78,14 @@ public static partial class SdlSimple {
     }
     
     public static Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]> store360(string filename) {
-      IntPtr[] res1 = Microsoft.FSharp.Collections.ArrayModule.init<IntPtr>(360, new SdlSimple.ZeroPointerFunc());
-      bool[] res2 = Microsoft.FSharp.Collections.ArrayModule.init<bool>(360, new SdlSimple.FalseFunc());
-      IntPtr res3 = System.Runtime.InteropServices.Marshal.AllocHGlobal(16);
-      SdlSimple.pcxStore32(filename, res3);
-      res1[0] = res3;
-      res2[0] = true;
-      SdlSimple.stored360pcxs = Operators.op_Append<Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>>(SdlSimple.stored360pcxs, new Microsoft.FSharp.Collections.List<Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>>._Cons(new Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>(res1, res2), Microsoft.FSharp.Collections.List<Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>>.uniq_Empty));
-      return new Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>(res1, res2);
+      IntPtr[] arr = Microsoft.FSharp.Collections.ArrayModule.init<IntPtr>(360, new SdlSimple.ZeroPointerFunc());
+      bool[] hasarr = Microsoft.FSharp.Collections.ArrayModule.init<bool>(360, new SdlSimple.FalseFunc());
+      IntPtr pcxspace = System.Runtime.InteropServices.Marshal.AllocHGlobal(16);
+      SdlSimple.pcxStore32(filename, pcxspace);
+      arr[0] = pcxspace;
+      hasarr[0] = true;
+      SdlSimple.stored360pcxs = Operators.op_Append<Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>>(SdlSimple.stored360pcxs, new Microsoft.FSharp.Collections.List<Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>>._Cons(new Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>(arr, hasarr), Microsoft.FSharp.Collections.List<Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>>.uniq_Empty));
+      return new Microsoft.FSharp.Core.Tuple<IntPtr[],bool[]>(arr, hasarr);
     }
     
     public static void display360(IntPtr[] arr, bool[] hasarr, int angle, int x, int y) {
@@ -445,32 +445,30 @@ public static partial class SdlSimple {
         this.empty32 = empty32;
       }
       public override Async<Unit> Invoke(Unit unit) {
-        AsyncBuilder match_arg1 = _builder1;
-        int match_arg2 = SdlSimple.sdlDepth;
-        Async<Unit> match_arg3;
-        switch (match_arg2) {
+        Async<Unit> clearStep;
+        switch (SdlSimple.sdlDepth) {
           case 8:
             System.Runtime.InteropServices.Marshal.Copy(this.empty8, 0, this.buffer, SdlSimple.sdlWidth * SdlSimple.sdlHeight);
-            match_arg3 = _builder1.Zero();
+            clearStep = _builder1.Zero();
             break;
           case 16:
             System.Runtime.InteropServices.Marshal.Copy(this.empty16, 0, this.buffer, SdlSimple.sdlWidth * SdlSimple.sdlHeight);
-            match_arg3 = _builder1.Zero();
+            clearStep = _builder1.Zero();
             break;
           case 24:
             System.Runtime.InteropServices.Marshal.Copy(this.empty32, 0, this.buffer, SdlSimple.sdlWidth * SdlSimple.sdlHeight * 3 / 4);
-            match_arg3 = _builder1.Zero();
+            clearStep = _builder1.Zero();
             break;
           case 32:
             System.Runtime.InteropServices.Marshal.Copy(this.empty32, 0, this.buffer, SdlSimple.sdlWidth * SdlSimple.sdlHeight);
-            match_arg3 = _builder1.Zero();
+            clearStep = _builder1.Zero();
             break;
           default:
             Microsoft.FSharp.Core.Operators.failwith<Unit>("not a valid bit depth.");
-            match_arg3 = _builder1.Zero();
+            clearStep = _builder1.Zero();
             break;
         }
-        return match_arg1.Combine<Unit>(match_arg3, _builder1.Delay<Unit>(new SdlSimple.RunDrawEventsStep(_builder1)));
+        return _builder1.Combine<Unit>(clearStep, _builder1.Delay<Unit>(new SdlSimple.RunDrawEventsStep(_builder1)));
       }
     }
 
@@ -733,8 +731,8 @@ public static partial class SdlSimple {
         this._builder1 = _builder1;
       }
       public override Async<Unit> Invoke(Unit unit) {
-        Microsoft.FSharp.Collections.List<string> res1 = new Microsoft.FSharp.Collections.List<string>._Cons("/usr/local/share/libpcxf/palette.gpl", new Microsoft.FSharp.Collections.List<string>._Cons("/usr/share/libpcxf/palette.gpl", new Microsoft.FSharp.Collections.List<string>._Cons("palette.gpl", Microsoft.FSharp.Collections.List<string>.uniq_Empty)));
-        Microsoft.FSharp.Core.Operators.ignore<int>(SdlSimple.setPalette(Microsoft.FSharp.Collections.ListModule.find<string>(new SdlSimple.FileExistsPredicate(), res1)));
+        Microsoft.FSharp.Collections.List<string> paths = new Microsoft.FSharp.Collections.List<string>._Cons("/usr/local/share/libpcxf/palette.gpl", new Microsoft.FSharp.Collections.List<string>._Cons("/usr/share/libpcxf/palette.gpl", new Microsoft.FSharp.Collections.List<string>._Cons("palette.gpl", Microsoft.FSharp.Collections.List<string>.uniq_Empty)));
+        Microsoft.FSharp.Core.Operators.ignore<int>(SdlSimple.setPalette(Microsoft.FSharp.Collections.ListModule.find<string>(new SdlSimple.FileExistsPredicate(), paths)));
         return _builder1.Zero();
       }
     }
@@ -829,13 +827,12 @@ public static partial class SdlSimple {
       public int Tag {
         [DebuggerNonUserCode]
         get {
-          SdlSimple.sdldraw ie = this;
-          if (ie is SdlSimple.sdldraw._Erase)
-            return 2;
-          else if (ie is SdlSimple.sdldraw._UnDraw)
-            return 1;
+          if (this is SdlSimple.sdldraw._Erase)
+            return tag_Erase;
+          else if (this is SdlSimple.sdldraw._UnDraw)
+            return tag_UnDraw;
           else
-            return 0;
+            return tag_Draw;
         }
       }
       
@@ -1031,8 +1028,7 @@ public static partial class SdlSimple {
         if (!(obj is SdlSimple.sdldraw))
           return false;
         else {
-          SdlSimple.sdldraw _unboxExpr = ((SdlSimple.sdldraw)(obj));
-          return this.Equals((SdlSimple.sdldraw)_unboxExpr);
+          return this.Equals((SdlSimple.sdldraw)obj);
         }
       }
       
@@ -1533,8 +1529,7 @@ public static partial class SdlSimple {
         if (!(obj is SdlSimple.sdlevent))
           return false;
         else {
-          SdlSimple.sdlevent _unboxExpr = ((SdlSimple.sdlevent)(obj));
-          return this.Equals((SdlSimple.sdlevent)_unboxExpr);
+          return this.Equals((SdlSimple.sdlevent)obj);
         }
       }
       
